@@ -198,8 +198,8 @@ public static class Program
 			baldi.AddComponent<baldiMove>();
 			Make("BaldiModel", baldi).AddComponent<Animator>().enabled = false;
 			Make("Player", level, true, "Player").AddComponent<Player>();
-			Make("BaldiMarker", level, true, null, new Vector3(20, 0, 0));
-			Make("PlayerMarker", level, true, null, new Vector3(0, 0, -5));
+			Make("Marker2", level, true, null, new Vector3(20, 0, 0));
+			Make("Marker3", level, true, null, new Vector3(0, 0, -5));
 			Make("Prize", level, false, null, new Vector3(0, 0, 3));
 			Make("DPPosition", level, true, null, new Vector3(-30, 0, 0));
 			Make("PrinciplePosition", level, true, null, new Vector3(5, 0, 5));
