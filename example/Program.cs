@@ -119,7 +119,7 @@ public static class Program
 
 	/// <summary>Prints the active objects under the Canvas that have no active child, then, while a
 	/// book level is active, how far Baldi stands from the player.</summary>
-	public static void PrintScreen()
+	static void PrintScreen()
 	{
 		List<string> shown = new List<string>();
 		GameObject canvas = GameObject.Find("Canvas");

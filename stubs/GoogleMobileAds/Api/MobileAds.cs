@@ -112,7 +112,6 @@ namespace GoogleMobileAds.Api
 
 		public void Destroy()
 		{
-			loaded = false;
 			Console.WriteLine("ad: banner " + adUnitId + " destroyed");
 		}
 	}
