@@ -89,9 +89,12 @@ public class UIScript : MonoBehaviour {
             source = GetComponent<AudioSource>();
         }
 
-        // The first book starts calm, with only a welcome sound and no chase.
+        // The first book starts a new run calm: the last run's wrong answers are cleared, and only
+        // a welcome sound plays, with no chase.
         if (GameManager.Instance.bookcount == 0)
         {
+            GameManager.Instance.BaldiWrongQuestion = 0;
+            GameManager.Instance.BaldiAnswerWrong = false;
             BookLevels.gameObject.transform.GetChild(0).gameObject.SetActive(true);
             CurrentBookTask = BookLevels.gameObject.transform.GetChild(0).gameObject;
 
@@ -791,6 +794,7 @@ public class UIScript : MonoBehaviour {
     /// </summary>
     public void DetentionSettings()
     {
+        checkoo = false;
         Principle.gameObject.SetActive(false);
         Player.transform.position = CurrentBookTask.gameObject.transform.Find("DPPosition").gameObject.transform.position;
         DetenPrinciple.SetActive(true);
@@ -882,8 +886,7 @@ public class UIScript : MonoBehaviour {
             }
             else
             {
-                // checkoo lets the release run only once per scene. A second detention still
-                // counts down but does not re-open the door this way.
+                // checkoo lets the release run only once per detention; DetentionSettings clears it.
                 if (checkoo == false)
                 {
                     DedectionTimeOut();

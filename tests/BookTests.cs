@@ -102,13 +102,19 @@ public class BookTests : GameTest
 	}
 
 	[Fact]
-	public void AfterTheLastBookTheGameIsComplete()
+	public void AfterTheLastBookTheGameIsCompleteAndANewRunStartsClean()
 	{
 		UIScript ui = Book(6);
 		Do("touch book", "answer 0", "answer 0", "answer 0", "wait 1.5");
 		Assert.True(ui.dia_success.activeSelf);
 		Assert.Equal(1, Count("sound: GameComp"));
 		Assert.Equal(0, GameManager.Instance.bookcount);
+		Do("menu", "play", "touch book");
+		for (int i = 0; i < 3; i++)
+			Do("answer " + Answer());
+		Assert.Equal(new[] { 0, 1, 2 }, ActiveChildren(Object.FindObjectOfType<UIScript>().CheckMarks));
+		Do("wait 1.5");
+		Assert.Equal(0, Count("baldi Position Changed"));
 	}
 
 	[Fact]

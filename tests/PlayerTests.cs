@@ -59,7 +59,7 @@ public class PlayerTests : GameTest
 	}
 
 	[Fact]
-	public void ALaterDetentionInTheSameBookCountsFrom30()
+	public void ALaterDetentionInTheSameBookCountsFrom30AndReleasesTheDoor()
 	{
 		Do("play", "touch Prin", "wait 15");
 		UIScript ui = Object.FindObjectOfType<UIScript>();
@@ -69,6 +69,9 @@ public class PlayerTests : GameTest
 		Assert.False(ui.DedectionDoor.GetComponent<BoxCollider>().isTrigger);
 		Do("wait 2");
 		Assert.Equal(1, Count("sound: secD"));
+		Do("wait 28");
+		Assert.True(ui.DedectionDoor.GetComponent<BoxCollider>().isTrigger);
+		Assert.False(ui.DetenScreen.activeSelf);
 	}
 
 	[Fact]
