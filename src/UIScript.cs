@@ -402,28 +402,28 @@ public class UIScript : MonoBehaviour {
         btn_pause.SetActive(false);
         dia_success.SetActive(true);
 
-        // Setting GCCheck stops DTime_Counter from scheduling further ticks once the level is won.
-        GCCheck = true;
+        // levelCleared stops DTime_Counter from scheduling further ticks once the level is won.
+        levelCleared = true;
 
     }
 
 
-    bool GOC;
+    bool gameOverShown;
     /// <summary>
-    /// GOC makes this run only once per scene. Random.Range with int arguments excludes the upper
-    /// bound, so one of children 1 to 4 is shown and child 0 never is. Progress is reset to the
-    /// first book.
+    /// gameOverShown makes this run only once per scene. Random.Range with int arguments excludes
+    /// the upper bound, so one of children 1 to 4 is shown and child 0 never is. Progress is reset
+    /// to the first book.
     /// </summary>
     public void Dia_Failed()
     {
-        if (GOC == false)
+        if (gameOverShown == false)
         {
             dia_failed.SetActive(true);
             dia_failed.gameObject.transform.GetChild(Random.Range(1, 5)).gameObject.SetActive(true);
             GameObject.Find("Gameover").gameObject.GetComponent<AudioSource>().Play();
 
             GameManager.Instance.bookcount = 0;
-            GOC = true;
+            gameOverShown = true;
         }
     }
 
@@ -465,14 +465,14 @@ public class UIScript : MonoBehaviour {
         dia_pause.SetActive(false);
     }
 
-    bool WAC;
+    bool wrongAnswerTextShown;
     /// <summary>
     /// Right-answer voice lines (children 1 to 4) stop for the rest of the scene once
-    /// WrongAnswersTextFun has set WAC.
+    /// WrongAnswersTextFun has set wrongAnswerTextShown.
     /// </summary>
     public void baldiRightAnsSound()
     {
-        if (WAC == false)
+        if (wrongAnswerTextShown == false)
         {
             GameObject.Find("BaldiRightAnswers").gameObject.transform.GetChild(Random.Range(1, 5)).gameObject.GetComponent<AudioSource>().Play();
         }
@@ -480,27 +480,27 @@ public class UIScript : MonoBehaviour {
 
     public InputField inputf;
 
-    bool checkoo;
+    bool doorReleased;
     bool amTrue;
-    bool GCCheck = false;
+    bool levelCleared = false;
 
     /// <summary>
-    /// Handles the three problems of a book in turn, using proindex 0, 1, 2. The answer is compared
-    /// as text with answer.ToString(), so "07" or input with spaces does not count as 7. Each
-    /// branch clears the field and hides the current problem before the next one is drawn.
+    /// Handles the three problems of a book in turn, using problemIndex 0, 1, 2. The answer is
+    /// compared as text with answer.ToString(), so "07" or input with spaces does not count as 7.
+    /// Each branch clears the field and hides the current problem before the next one is drawn.
     /// </summary>
     public void GetInput(string InputAnswer)
     {
-        if (proindex == 0)
+        if (problemIndex == 0)
         {
             if (InputAnswer == answer.ToString()) //Right Answer
             {
                 inputf.text = string.Empty;
-                CheckMarks.gameObject.transform.GetChild(proindex).gameObject.SetActive(true);
+                CheckMarks.gameObject.transform.GetChild(problemIndex).gameObject.SetActive(true);
                 Problemtext.SetActive(false);
-                // proindex must advance before problems() so the next check mark index lines up
+                // problemIndex must advance before problems() so the next check mark lines up
                 // with the new problem.
-                proindex++;
+                problemIndex++;
                 problems();
 
                 baldiRightAnsSound();
@@ -508,12 +508,12 @@ public class UIScript : MonoBehaviour {
             else
             {
                 inputf.text = string.Empty;
-                WrongCheckMarks.gameObject.transform.GetChild(proindex).gameObject.SetActive(true);
+                WrongCheckMarks.gameObject.transform.GetChild(problemIndex).gameObject.SetActive(true);
                 Problemtext.SetActive(false);
-                proindex++;
+                problemIndex++;
                 problems();
 
-                wrongaswercheck++;
+                wrongAnswerCount++;
                 baldiAngryy();
                 // Recording the wrong answer in GameManager makes the next book start with Baldi
                 // chasing.
@@ -521,15 +521,15 @@ public class UIScript : MonoBehaviour {
                 GameManager.Instance.GameoverCheck = true;
             }
         }
-        else if (proindex == 1)
+        else if (problemIndex == 1)
         {
             if (InputAnswer == answer.ToString()) //Right Answer
             {
                 inputf.text = string.Empty;
-                CheckMarks.gameObject.transform.GetChild(proindex).gameObject.SetActive(true);
+                CheckMarks.gameObject.transform.GetChild(problemIndex).gameObject.SetActive(true);
                 Problemtext.SetActive(false);
 
-                proindex++;
+                problemIndex++;
 
                 // From the second book on, setting this before problems() makes the third problem
                 // come from WrongQuestionText instead of the arithmetic set.
@@ -546,10 +546,10 @@ public class UIScript : MonoBehaviour {
             else
             {
                 inputf.text = string.Empty;
-                WrongCheckMarks.gameObject.transform.GetChild(proindex).gameObject.SetActive(true);
+                WrongCheckMarks.gameObject.transform.GetChild(problemIndex).gameObject.SetActive(true);
                 Problemtext.SetActive(false);
 
-                proindex++;
+                problemIndex++;
 
                 if (GameManager.Instance.bookcount >= 1)
                 {
@@ -557,24 +557,24 @@ public class UIScript : MonoBehaviour {
                 }
 
                 problems();
-                wrongaswercheck++;
+                wrongAnswerCount++;
                 baldiAngryy();
                 GameManager.Instance.BaldiAnswerWrong = true;
                 GameManager.Instance.GameoverCheck = true;
 
             }
         }
-        else if (proindex == 2)
+        else if (problemIndex == 2)
         {
             if (InputAnswer == answer.ToString()) //Right Answer
             {
                 inputf.text = string.Empty;
-                CheckMarks.gameObject.transform.GetChild(proindex).gameObject.SetActive(true);
+                CheckMarks.gameObject.transform.GetChild(problemIndex).gameObject.SetActive(true);
                 Problemtext.SetActive(false);
 
                 // After the third answer the index wraps to 0, and the book ends 1.5 s later so
                 // the last check mark stays visible.
-                proindex = 0;
+                problemIndex = 0;
 
                 baldiRightAnsSound();
 
@@ -584,12 +584,12 @@ public class UIScript : MonoBehaviour {
             else
             {
                 inputf.text = string.Empty;
-                WrongCheckMarks.gameObject.transform.GetChild(proindex).gameObject.SetActive(true);
+                WrongCheckMarks.gameObject.transform.GetChild(problemIndex).gameObject.SetActive(true);
                 Problemtext.SetActive(false);
 
-                wrongaswercheck++;
+                wrongAnswerCount++;
 
-                proindex = 0;
+                problemIndex = 0;
 
                 baldiAngryy();
                 WrongAnswersTextFun();
@@ -636,7 +636,7 @@ public class UIScript : MonoBehaviour {
     {
         WrongAnswersText.gameObject.transform.GetChild(Random.Range(1, 3)).gameObject.SetActive(true);
 
-        WAC = true;
+        wrongAnswerTextShown = true;
 
     }
 
@@ -701,9 +701,9 @@ public class UIScript : MonoBehaviour {
 
     bool GCC;
 
-    int wrongaswercheck;
+    int wrongAnswerCount;
 
-    int proindex;
+    int problemIndex;
     /// <summary>
     /// Draws the next problem. In normal mode one of Problems children 1 to 31 is picked, and its
     /// Text must read exactly digit, sign, digit. For example "7-3" gives 4. Division is integer
@@ -715,30 +715,30 @@ public class UIScript : MonoBehaviour {
         {
             int x = Random.Range(1, 32);
 
-            GameObject mc = Problems.gameObject.transform.GetChild(x).gameObject;
-            mc.gameObject.SetActive(true);
+            GameObject drawnProblem = Problems.gameObject.transform.GetChild(x).gameObject;
+            drawnProblem.gameObject.SetActive(true);
 
-            Problemtext = mc;
+            Problemtext = drawnProblem;
 
-            int firstdigit1 = int.Parse(Problemtext.gameObject.GetComponent<Text>().text[0].ToString());
+            int firstDigit = int.Parse(Problemtext.gameObject.GetComponent<Text>().text[0].ToString());
             string sign = (Problemtext.gameObject.GetComponent<Text>().text[1].ToString());
-            int lastdigit1 = int.Parse(Problemtext.gameObject.GetComponent<Text>().text[2].ToString());
+            int lastDigit = int.Parse(Problemtext.gameObject.GetComponent<Text>().text[2].ToString());
 
             if (sign == "+")
             {
-                answer = firstdigit1 + lastdigit1;
+                answer = firstDigit + lastDigit;
             }
             else if (sign == "-")
             {
-                answer = firstdigit1 - lastdigit1;
+                answer = firstDigit - lastDigit;
             }
             else if (sign == "/")
             {
-                answer = firstdigit1 / lastdigit1;
+                answer = firstDigit / lastDigit;
             }
             else if (sign == "*")
             {
-                answer = firstdigit1 * lastdigit1;
+                answer = firstDigit * lastDigit;
             }
 
             print("Answer = " + answer);
@@ -750,14 +750,14 @@ public class UIScript : MonoBehaviour {
             // 0 and 2, or int.Parse throws.
             int x = Random.Range(1, 3);
 
-            GameObject mc = WrongQuestionText.gameObject.transform.GetChild(x).gameObject;
-            mc.gameObject.SetActive(true);
+            GameObject drawnProblem = WrongQuestionText.gameObject.transform.GetChild(x).gameObject;
+            drawnProblem.gameObject.SetActive(true);
 
-            Problemtext = mc;
+            Problemtext = drawnProblem;
 
-            int firstdigit1 = int.Parse(Problemtext.gameObject.GetComponent<Text>().text[0].ToString());
+            int firstDigit = int.Parse(Problemtext.gameObject.GetComponent<Text>().text[0].ToString());
             string sign = (Problemtext.gameObject.GetComponent<Text>().text[1].ToString());
-            int lastdigit1 = int.Parse(Problemtext.gameObject.GetComponent<Text>().text[2].ToString());
+            int lastDigit = int.Parse(Problemtext.gameObject.GetComponent<Text>().text[2].ToString());
 
             answer = 85469713;
         }
@@ -794,7 +794,7 @@ public class UIScript : MonoBehaviour {
     /// </summary>
     public void DetentionSettings()
     {
-        checkoo = false;
+        doorReleased = false;
         Principle.gameObject.SetActive(false);
         Player.transform.position = CurrentBookTask.gameObject.transform.Find("DPPosition").gameObject.transform.position;
         DetenPrinciple.SetActive(true);
@@ -878,7 +878,7 @@ public class UIScript : MonoBehaviour {
         yield return new WaitForSeconds(1.0f);
         DedectionTime = DedectionTime - 1;
 
-        if (GCCheck == false)
+        if (levelCleared == false)
         {
             if (DedectionTime > 1)
             {
@@ -886,13 +886,13 @@ public class UIScript : MonoBehaviour {
             }
             else
             {
-                // checkoo lets the release run only once per detention; DetentionSettings clears it.
-                if (checkoo == false)
+                // doorReleased lets the release run once per detention; DetentionSettings clears it.
+                if (doorReleased == false)
                 {
                     DedectionTimeOut();
                     DedectionOff();
 
-                    checkoo = true;
+                    doorReleased = true;
                 }
 
 
