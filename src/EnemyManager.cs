@@ -6,10 +6,10 @@ public class EnemyManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         time = 1;
-        check = false;	
+        successShown = false;	
 	}
     float time;
-    bool check;
+    bool successShown;
     public GameObject[] emylist;
 	// Update is called once per frame
 	void Update () {
@@ -19,15 +19,15 @@ public class EnemyManager : MonoBehaviour {
          // The tag count is checked about once per 0.9 seconds, not every frame.
          time -= Time.deltaTime;
 
-        if (time < 0.1f && check != true)
+        if (time < 0.1f && successShown != true)
         {
             time = 1f;
 
             // When no object with the tag remains, success is shown once and the game is paused;
-            // check stops it repeating.
+            // successShown stops it repeating.
             if (GameObject.FindGameObjectsWithTag(whatTag).Length < 1)
             {
-                check = true;
+                successShown = true;
                 GameObject.FindGameObjectWithTag("GamePlay").GetComponent<UIScript>().Dia_Success();
                 Time.timeScale = 0;
             }
