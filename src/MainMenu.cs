@@ -17,11 +17,9 @@ public class MainMenu : MonoBehaviour {
 	void Update () {
 	    
 	}
-    float vcal;
     public void updateCamSentivityValue()
     {
-        vcal = CamSlider.value;
-        PlayerPrefs.SetFloat("CamValue", vcal);
+        PlayerPrefs.SetFloat("CamValue", CamSlider.value);
         print(PlayerPrefs.GetFloat("CamValue"));
     }
     /// <summary>

@@ -44,8 +44,7 @@ public class baldiMove : MonoBehaviour {
     {
         if (_DESTI != null)
         {
-            Vector3 targetVector = _DESTI.transform.position;
-            _navMeshBaldi.SetDestination(targetVector);
+            _navMeshBaldi.SetDestination(_DESTI.transform.position);
         }
     }
 
